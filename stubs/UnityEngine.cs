@@ -91,11 +91,12 @@ public static class Physics
     public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance)
     {
         hitInfo = default;
+        var direction = Vector3.Normalize(ray.direction);
         foreach (var c in GameObject.scene.Where(g => g.activeSelf).SelectMany(g => g.components.OfType<Collider>()))
         {
             // Where the ray enters the collider, a sphere of radius 0.5; NaN on a miss.
             var m = ray.origin - c.transform.position;
-            var b = Vector3.Dot(m, Vector3.Normalize(ray.direction));
+            var b = Vector3.Dot(m, direction);
             var distance = -b - System.MathF.Sqrt(b * b - m.LengthSquared() + 0.25f);
             if (distance >= 0 && distance <= maxDistance)
                 (maxDistance, hitInfo.collider) = (distance, c);
