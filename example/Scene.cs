@@ -18,7 +18,7 @@ public class Scene
         var look = player.AddComponent<PlayerController>();
         head = look.head = new GameObject();
         head.transform.parent = player.transform;
-        look.target = At(new Vector3(0, 10, 0));
+        look.target = At(new Vector3(0, 0, 10));
         gun = At(new Vector3(0, 0, 3), "gun");
         scan = At(new Vector3(10, 0, 0)).AddComponent<ScanScript>();
         scan.scanner = scan.gameObject;

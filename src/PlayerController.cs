@@ -45,7 +45,7 @@ public class PlayerController : MonoBehaviour
                 isTake = !isTake;
                 if (isTake)
                 {
-                    raycastHit.collider.transform.rotation = Quaternion.LookRotation(raycastHit.collider.transform.position, target.transform.position);
+                    raycastHit.collider.transform.rotation = Quaternion.LookRotation(target.transform.position - raycastHit.collider.transform.position);
                     raycastHit.collider.transform.position = head.transform.position + head.transform.forward * 2;
                 }
             }

@@ -139,7 +139,7 @@ public static class Mathf
     extension(Quaternion)
     {
         public static Quaternion Euler(float x, float y, float z) => Quaternion.CreateFromYawPitchRoll(y * Deg2Rad, x * Deg2Rad, z * Deg2Rad);
-        public static Quaternion LookRotation(Vector3 forward, Vector3 upwards) => Quaternion.CreateFromRotationMatrix(System.Numerics.Matrix4x4.CreateWorld(default, -forward, upwards));
+        public static Quaternion LookRotation(Vector3 forward) => Quaternion.CreateFromRotationMatrix(System.Numerics.Matrix4x4.CreateWorld(default, -forward, Vector3.UnitY));
     }
 }
 
